@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+using UnityEngine.SceneManagement;
+
+public class LoadSceneGame : MonoBehaviour
+{
+    public static int sceneID;
+    void Start()
+    {
+        StartCoroutine(AcyncLoad());
+    }
+    IEnumerator AcyncLoad()
+    {
+        yield return new WaitForSeconds(1);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneID);
+        while (!operation.isDone)
+        {
+            float progress = operation.progress / 0.9f;
+            yield return null;
+        }
+    }
+   
+}

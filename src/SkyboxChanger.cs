@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SkyboxChanger : MonoBehaviour
+{
+    public Material[] Skyboxes;
+    private Dropdown _dropdown;
+
+    public void Awake()
+    {
+        _dropdown = GetComponent<Dropdown>();
+    }
+
+    public void ChangeSkybox()
+    {
+        RenderSettings.skybox = Skyboxes[_dropdown.value];
+    }
+}
