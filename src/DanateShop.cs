@@ -10,6 +10,12 @@ public class DanateShop : MonoBehaviour
         PurchaseManager.PurchaseFailed += PurchaseManager_PurchaseFailed;
     }
 
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
+        PurchaseManager.PurchaseFailed -= PurchaseManager_PurchaseFailed;
+    }
+
     private void PurchaseManager_PurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
         

@@ -16,6 +16,12 @@ public class DonateGame : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseNonConsumable -= PurchaseManager_OnPurchaseNonConsumable;
+        PurchaseManager.PurchaseFailed -= PurchaseManager_PurchaseFailed;
+    }
+
     private void PurchaseManager_PurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
        

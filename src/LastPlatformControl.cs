@@ -58,9 +58,9 @@ public class LastPlatformControl : MonoBehaviour {
         Instantiate(BlockUp, Middle, transform.rotation);
         Instantiate(BlockUp, Down, transform.rotation);
 
-        LastPlatforms[0] = Instantiate(BlockUp, Up1, transform.rotation);
+        LastPlatforms[0] = Instantiate(BlockUp, Down1, transform.rotation);
         LastPlatforms[1] = Instantiate(BlockUp, Middle1, transform.rotation);
-        LastPlatforms[2] = Instantiate(BlockUp, Down1, transform.rotation);
+        LastPlatforms[2] = Instantiate(BlockUp, Up1, transform.rotation);
 
     }
 

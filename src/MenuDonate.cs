@@ -15,6 +15,12 @@ public class MenuDonate : MonoBehaviour
         PurchaseManager.PurchaseFailed += PurchaseManager_PurchaseFailed;
     }
 
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseNonConsumable -= PurchaseManager_OnPurchaseNonConsumable;
+        PurchaseManager.PurchaseFailed -= PurchaseManager_PurchaseFailed;
+    }
+
     private void PurchaseManager_PurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
         
