@@ -62,7 +62,7 @@ public static class Host
 
     static Component Find(string type)
     {
-        Component found = Engine.ActiveObjects.SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == type);
+        Component found = Engine.ActiveComponents<Component>().FirstOrDefault(c => c.GetType().Name == type);
         if (found == null)
         {
             Console.WriteLine("nothing active is a " + type);
@@ -95,7 +95,7 @@ public static class Host
 
     static void Swipe(float deltaY)
     {
-        foreach (IBeginDragHandler handler in Engine.ActiveObjects.SelectMany(go => go.GetComponents<IBeginDragHandler>()).ToList())
+        foreach (IBeginDragHandler handler in Engine.ActiveComponents<IBeginDragHandler>().ToList())
         {
             handler.OnBeginDrag(new PointerEventData { delta = new Vector2(0, deltaY) });
         }

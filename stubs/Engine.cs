@@ -33,6 +33,7 @@ namespace UnityEngine
         public static string SceneName { get; private set; }
         public static bool Quitting { get; internal set; }
         public static IEnumerable<GameObject> ActiveObjects => Objects.Where(go => go.activeInHierarchy);
+        public static IEnumerable<T> ActiveComponents<T>() => ActiveObjects.SelectMany(go => go.GetComponents<T>());
 
         public static void AddScene(int index, string name, Action build)
         {
@@ -160,9 +161,9 @@ namespace UnityEngine
 
         static void Physics()
         {
-            foreach (Rigidbody2D body in ActiveObjects.SelectMany(go => go.GetComponents<Rigidbody2D>()).ToList())
+            foreach (Rigidbody2D body in ActiveComponents<Rigidbody2D>().ToList())
                 body.transform.position += new Vector3(body.velocity.x, body.velocity.y, 0) * Time.deltaTime;
-            List<Collider2D> colliders = ActiveObjects.SelectMany(go => go.GetComponents<Collider2D>()).ToList();
+            List<Collider2D> colliders = ActiveComponents<Collider2D>().ToList();
             touching.RemoveWhere(pair => !colliders.Contains(pair.Item1) || !colliders.Contains(pair.Item2));
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Engine.ActiveObjects.Select(go => go.GetComponent<T>()).FirstOrDefault(c => c != null);
+            return Engine.ActiveComponents<T>().FirstOrDefault();
         }
     }
 
