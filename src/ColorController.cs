@@ -233,9 +233,9 @@ public class ColorController : MonoBehaviour
     public void SelectBut()
     {
         ButtonSound.Play();
-        PlayerPrefs.SetInt("EyesColorArray", iEyes);
-        PlayerPrefs.SetInt("HadColorArray", iHad);
-        PlayerPrefs.SetInt("BodyColorArray", iBody);
+        PlayerPrefs.SetInt("EyesColorArray", OriginalIndex(ShopColorEyes, "EyesColorArray", iEyes));
+        PlayerPrefs.SetInt("HadColorArray", OriginalIndex(ShopColorHad, "HadColorArray", iHad));
+        PlayerPrefs.SetInt("BodyColorArray", OriginalIndex(ShopColor, "BodyColorArray", iBody));
 
         HelpColor = ShopColor[0];
         ShopColor[0] = ShopColor[PlayerPrefs.GetInt("BodyColorArray")];
@@ -266,6 +266,17 @@ public class ColorController : MonoBehaviour
         EyesColor = JsonUtility.FromJson<Color>(PlayerPrefs.GetString("EyesColor"));
 
         PlayerPrefs.SetString("FirstSelect", "true");
+    }
+
+    // Awake swaps the saved colour to index 0 of the colours in their first order, so the saved index
+    // is taken in that order: this undoes the last swap and returns where index stands in it.
+    int OriginalIndex(Color[] colors, string key, int index)
+    {
+        int saved = PlayerPrefs.GetInt(key);
+        HelpColor = colors[0];
+        colors[0] = colors[saved];
+        colors[saved] = HelpColor;
+        return index == 0 ? saved : index == saved ? 0 : index;
     }
 
     public void DelletAll()

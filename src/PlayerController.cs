@@ -94,7 +94,9 @@ public static float moveSpeed = 7f;
 
         sheildTimer = false;
         sheildOgj.SetActive(false);
-        life = 1;
+        if(!speedTimer) {
+            life = 1;
+        }
     }
 
     IEnumerator timeFreeze() {
@@ -136,7 +138,9 @@ public static float moveSpeed = 7f;
 
     IEnumerator AfterSpeed() {
         yield return new WaitForSeconds(2f);
-        life = 1;
+        if(!sheildTimer) {
+            life = 1;
+        }
     }
 
    

@@ -242,6 +242,12 @@ public class GameTests
         Run("wait 1.3");
         Assert.True(PlayerController.moveSpeed < 11f && PlayerController.CheckSwap);
         Assert.False(Shown("TimeSpeedBonus"));
+        Run("wait 2.1");
+        Assert.True(Shown("SheildEffect") && PlayerController.life > 1);
+        Run("wait 3.1");
+        Pick("speed");
+        Run("wait 0.9");
+        Assert.True(!Shown("SheildEffect") && PlayerController.life > 1);
     }
 
     [Fact]
@@ -354,6 +360,13 @@ public class GameTests
         Assert.True(PlayerPrefs.GetInt("HadColorArray") == 1 && PlayerPrefs.GetInt("BodyColorArray") == 9);
         Begin("2");
         Assert.Equal(had, Get<PlayerColor>().Had.color);
+        Begin("4");
+        Run("tap MainMenu.ColorShop", "wait 0.02", "tap ColorController.LeftButBody", "tap ColorController.SelectBut");
+        Begin("4");
+        Run("tap MainMenu.ColorShop", "wait 0.02");
+        Color body = Get<ColorController>().Body.color;
+        Run("tap ColorController.RigthButBody", "tap ColorController.LeftButBody");
+        Assert.Equal(body, Get<ColorController>().Body.color);
 
         Begin("4");
         Run("tap MainMenu.ColorShop", "wait 0.02", "tap ColorController.DelletAll");
