@@ -368,8 +368,7 @@ public class GameTests
         Run("tap ColorController.RigthButBody", "tap ColorController.LeftButBody");
         Assert.Equal(body, Get<ColorController>().Body.color);
 
-        Begin("4");
-        Run("tap MainMenu.ColorShop", "wait 0.02", "tap ColorController.DelletAll");
+        Run("tap ColorController.DelletAll");
         Assert.True(PlayerPrefs.GetInt("MoneyPlayer") == 0 && PlayerPrefs.GetString("FirstSelect") == "");
     }
 
