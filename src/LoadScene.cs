@@ -19,7 +19,6 @@ public class LoadScene : MonoBehaviour
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneID);
         while (!operation.isDone)
         {
-            float progress = operation.progress / 0.9f;
             yield return null;
         }
     }

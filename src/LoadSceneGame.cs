@@ -16,7 +16,6 @@ public class LoadSceneGame : MonoBehaviour
         AsyncOperation operation = SceneManager.LoadSceneAsync(sceneID);
         while (!operation.isDone)
         {
-            float progress = operation.progress / 0.9f;
             yield return null;
         }
     }

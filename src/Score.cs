@@ -15,7 +15,6 @@ public class Score : MonoBehaviour
         MyScore = 0f;
         ScoreText.text = "0";
 
-        int ChekBescore = PlayerPrefs.GetInt("BestScore");
         BestScoreText.text = "Best: " + PlayerPrefs.GetInt("BestScore").ToString();
     }
 

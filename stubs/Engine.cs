@@ -78,7 +78,7 @@ namespace UnityEngine
         internal static AsyncOperation LoadLater(object key)
         {
             pendingScene = key;
-            return pendingOperation = new AsyncOperation { progress = 0.9f };
+            return pendingOperation = new AsyncOperation();
         }
 
         public static void Step()
@@ -109,7 +109,6 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(key);
                 pendingOperation.isDone = true;
-                pendingOperation.progress = 1f;
             }
         }
 
