@@ -118,13 +118,13 @@ public class LastPlatformControl : MonoBehaviour {
         int UpOrDown = UnityEngine.Random.RandomRange(0, 2);
         if (UpOrDown == 0 )
         {
-            GameObject ShieldD = Instantiate(sheild, new Vector3(lastPaltformUp.transform.position.x-0.2f, 8, lastPaltformUp.transform.position.z), sheild.transform.rotation);
-            ShieldD.transform.SetParent(lastPaltformUp.transform);
+            GameObject ShieldU = Instantiate(sheild, new Vector3(lastPaltformUp.transform.position.x-0.2f, 8, lastPaltformUp.transform.position.z), sheild.transform.rotation);
+            ShieldU.transform.SetParent(lastPaltformUp.transform);
         }
         else if(UpOrDown == 1)
         {
-            GameObject ShieldU = Instantiate(sheild, new Vector3(lastPaltformDown.transform.position.x-0.2f, 4, lastPaltformDown.transform.position.z), sheild.transform.rotation);
-            ShieldU.transform.SetParent(lastPaltformDown.transform);
+            GameObject ShieldD = Instantiate(sheild, new Vector3(lastPaltformDown.transform.position.x-0.2f, 4, lastPaltformDown.transform.position.z), sheild.transform.rotation);
+            ShieldD.transform.SetParent(lastPaltformDown.transform);
         }
         
         StartCoroutine(SpawnSheild());
@@ -138,13 +138,13 @@ public class LastPlatformControl : MonoBehaviour {
         int UpOrDown = UnityEngine.Random.RandomRange(0, 2);
         if (UpOrDown == 0)
         {
-            GameObject FreezeD = Instantiate(freeze, new Vector3(lastPaltformUp.transform.position.x - 0.2f, 8, lastPaltformUp.transform.position.z), freeze.transform.rotation);
-            FreezeD.transform.SetParent(lastPaltformUp.transform);
+            GameObject FreezeU = Instantiate(freeze, new Vector3(lastPaltformUp.transform.position.x - 0.2f, 8, lastPaltformUp.transform.position.z), freeze.transform.rotation);
+            FreezeU.transform.SetParent(lastPaltformUp.transform);
         }
         else if (UpOrDown == 1)
         {
-            GameObject FreezeU = Instantiate(freeze, new Vector3(lastPaltformDown.transform.position.x - 0.2f, 4, lastPaltformDown.transform.position.z), freeze.transform.rotation);
-            FreezeU.transform.SetParent(lastPaltformDown.transform);
+            GameObject FreezeD = Instantiate(freeze, new Vector3(lastPaltformDown.transform.position.x - 0.2f, 4, lastPaltformDown.transform.position.z), freeze.transform.rotation);
+            FreezeD.transform.SetParent(lastPaltformDown.transform);
         }
         
         StartCoroutine(SpawnFreeze());
@@ -157,14 +157,14 @@ public class LastPlatformControl : MonoBehaviour {
         int UpOrDown = UnityEngine.Random.RandomRange(0, 2);
         if (UpOrDown == 0)
         {
-            GameObject SpeedD = Instantiate(speed, new Vector3(lastPaltformUp.transform.position.x - 0.2f, 8, lastPaltformUp.transform.position.z), speed.transform.rotation);
-            SpeedD.transform.SetParent(lastPaltformUp.transform);
+            GameObject SpeedU = Instantiate(speed, new Vector3(lastPaltformUp.transform.position.x - 0.2f, 8, lastPaltformUp.transform.position.z), speed.transform.rotation);
+            SpeedU.transform.SetParent(lastPaltformUp.transform);
 
         }
         else if (UpOrDown == 1)
         {
-            GameObject SpeedU = Instantiate(speed, new Vector3(lastPaltformDown.transform.position.x - 0.2f, 4, lastPaltformDown.transform.position.z), speed.transform.rotation);
-            SpeedU.transform.SetParent(lastPaltformDown.transform);
+            GameObject SpeedD = Instantiate(speed, new Vector3(lastPaltformDown.transform.position.x - 0.2f, 4, lastPaltformDown.transform.position.z), speed.transform.rotation);
+            SpeedD.transform.SetParent(lastPaltformDown.transform);
 
         }
         

@@ -5,8 +5,8 @@ public class PollingPlatroms : MonoBehaviour
     private GameObject PlatformsDestroy;
     private GameObject LastPoint;
     private int RandomPos;
-    private int RandomWidthUp1;
     private int RandomWidthDown1;
+    private int RandomWidthUp1;
     LastPlatformControl lastScript;
 
 
@@ -25,21 +25,21 @@ public class PollingPlatroms : MonoBehaviour
 
             if (RandomPos == 0)
             {
-                RandomWidthDown1 = 0;
                 RandomWidthUp1 = 0;
+                RandomWidthDown1 = 0;
             }
             else if (RandomPos == 1)
             {
-                RandomWidthDown1 = UnityEngine.Random.Range(0, 2);
+                RandomWidthUp1 = UnityEngine.Random.Range(0, 2);
             }
             else if (RandomPos == 2)
             {
-                RandomWidthUp1 = UnityEngine.Random.Range(0, 2);
+                RandomWidthDown1 = UnityEngine.Random.Range(0, 2);
             }
             else if (RandomPos == 3)
             {
-                RandomWidthDown1 = UnityEngine.Random.Range(0, 2);
                 RandomWidthUp1 = UnityEngine.Random.Range(0, 2);
+                RandomWidthDown1 = UnityEngine.Random.Range(0, 2);
             }
 
 
@@ -47,13 +47,13 @@ public class PollingPlatroms : MonoBehaviour
             if (transform.position.y < 7)
             {
 
-                transform.position = new Vector3(lastScript.lastPaltformDown.transform.position.x + 2.5f + (5 * RandomWidthUp1), transform.position.y, transform.position.z);
+                transform.position = new Vector3(lastScript.lastPaltformDown.transform.position.x + 2.5f + (5 * RandomWidthDown1), transform.position.y, transform.position.z);
 
                 lastScript.lastPaltformDown = gameObject;
             }
             else if (transform.position.y == 7)
             {
-                transform.position = new Vector3(lastScript.lastPaltformUp.transform.position.x + 2.5f + (RandomWidthDown1 * 5), transform.position.y, transform.position.z);
+                transform.position = new Vector3(lastScript.lastPaltformUp.transform.position.x + 2.5f + (RandomWidthUp1 * 5), transform.position.y, transform.position.z);
 
                 lastScript.lastPaltformUp = gameObject;
             }

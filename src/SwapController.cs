@@ -7,7 +7,7 @@ public class SwapController : MonoBehaviour, IBeginDragHandler, IDragHandler
 {
     public GameObject Capsule;
 
-    AudioSource SpawSound;
+    AudioSource SwapSound;
 
     public void OnBeginDrag(PointerEventData eventData)
      {
@@ -15,14 +15,14 @@ public class SwapController : MonoBehaviour, IBeginDragHandler, IDragHandler
          if(Mathf.Abs(eventData.delta.y) > Mathf.Abs(eventData.delta.x)) {
             if(eventData.delta.y>0 && eventData.delta.y >0 ) {
                if(Capsule.transform.position.y < 10 && PlayerController.CheckSwap) {
-                  SpawSound.Play();
+                  SwapSound.Play();
                   Capsule.transform.Translate(new Vector3(0,2,0));
                     
                }
             } 
             if(eventData.delta.y<0 && eventData.delta.y <0 ) {
                if(Capsule.transform.position.y > 2.338524f && PlayerController.CheckSwap) {
-                SpawSound.Play();
+                SwapSound.Play();
                      Capsule.transform.Translate(new Vector3(0,-2,0));
                      
                      }
@@ -40,7 +40,7 @@ public class SwapController : MonoBehaviour, IBeginDragHandler, IDragHandler
     // Start is called before the first frame update
     void Start()
     {
-        SpawSound = GetComponent<AudioSource>();
+        SwapSound = GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
